@@ -72,14 +72,13 @@ public class dialController : MonoBehaviour {
             click.Play();
             GetComponent<Animator>().Play("dialFinal", -1, animFrame);
 
-            // Keys wrap frequency between 0 and 20, not maxFrequency, so keyboard tuning never
-            // reaches 40 or higher.
+            // Keys wrap frequency between 0 and maxFrequency, as the wheel does.
             if (frequency > 0) {
                 frequency = frequency - 1;
             }
 
             else {
-                frequency = 20;
+                frequency = maxFrequency;
             }
         }
 
@@ -94,7 +93,7 @@ public class dialController : MonoBehaviour {
             click.Play();
             GetComponent<Animator>().Play("dialFinal", -1, animFrame);
 
-            if (frequency < 20) {
+            if (frequency < maxFrequency) {
                 frequency = frequency + 1;
             }
 

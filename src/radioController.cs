@@ -77,6 +77,7 @@ public class radioController : MonoBehaviour
     float introTimer;
     bool playedwrong;
     float wrongtimer;
+    bool openedLvl1;
 
     public int openLvls;
 
@@ -173,11 +174,12 @@ public class radioController : MonoBehaviour
         if(playedwrong == true)
         {
             wrongtimer = wrongtimer + Time.deltaTime;
-            // Five seconds after the wrong cue, level 1 is switched on for the player. It is set
-            // on every later frame too, so turning Lvl1 off elsewhere does not last.
-            if(wrongtimer > 5)
+            // Five seconds after the wrong cue, level 1 is switched on for the player, once, so
+            // the switchboard can turn it off again.
+            if(wrongtimer > 5 && openedLvl1 == false)
             {
                 LevelManager.GetComponent<LevelManager>().Lvl1 = true;
+                openedLvl1 = true;
             }
         }
         // Dial, level and jam states are polled every frame, so changes made by other components
