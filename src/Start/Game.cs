@@ -33,7 +33,7 @@ public class Game
         {
             Command(words[0], words.Skip(1).ToArray());
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        catch (Exception e) when (e is FormatException || e is OverflowException || e is IndexOutOfRangeException || e is ArgumentException)
         {
             Engine.Print($"error: cannot read '{line}'");
         }

@@ -31,8 +31,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public bool activeSelf => active;
-
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this };
