@@ -35,13 +35,13 @@ public static class Scenes
     {
         buttons.Clear();
         var levels = make("LevelManager", 0, 0);
-        levels.AddComponent<LevelManager>();
+        var levelScript = levels.AddComponent<LevelManager>();
 
         var radio = make("radio", -6, -2);
         var radioScript = radio.AddComponent<radioController>();
         sound(radio, "human", "alien", "static", "wrong");
         snapshots(radioScript);
-        levels.GetComponent<LevelManager>().radio = radio;
+        levelScript.radio = radio;
 
         var dial = make("dial", -6, 2);
         var dialScript = dial.AddComponent<dialController>();
