@@ -237,9 +237,9 @@ public class radioController : MonoBehaviour
         if(lvl5 == true)
         {
             Level5();
-            // Level 5 shares Static3's table because its channels end at 60, the same range as
-            // level 3.
-            Static3();
+            // Level 5 shares Static2's table because its channels end at 60, the same range as
+            // level 2.
+            Static2();
             lightTimer = lightTimer + Time.deltaTime;
         }
         // With no level patched in, all alien lights are turned off.

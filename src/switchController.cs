@@ -65,10 +65,9 @@ public class switchController : MonoBehaviour
 
     }
 
-    void FixedUpdate()
+    void LateUpdate()
     {
-        // GetMouseButtonDown is polled in FixedUpdate. A click can be missed on frames with no
-        // physics step, or seen on more than one step.
+        // GetMouseButtonDown is polled once a frame, after Update has read openLevels.
         if (Input.GetMouseButtonDown(0))
         {
             Ray clickedPoint = (Camera.main.ScreenPointToRay(Input.mousePosition));

@@ -33,7 +33,7 @@ public class switchboardController : MonoBehaviour
         UpdateLights();
     }
 
-    void FixedUpdate()
+    void LateUpdate()
     {
         if (Input.GetMouseButtonDown(0))
         {      
