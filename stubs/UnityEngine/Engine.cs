@@ -57,7 +57,7 @@ namespace UnityEngine
 
         internal static IEnumerable<T> Active<T>() => objects.Where(o => o.active).SelectMany(o => o.GetComponents<T>());
 
-        /// <summary>One frame: Start, FixedUpdate, physics, pointer messages, Update, animators, LateUpdate.</summary>
+        /// <summary>One frame: Start, physics, pointer messages, Update, animators, LateUpdate.</summary>
         public static void Frame()
         {
             var scripts = Active<MonoBehaviour>().ToList();
@@ -66,7 +66,6 @@ namespace UnityEngine
                 script.started = true;
                 Call(script, "Start");
             }
-            foreach (var script in scripts) Call(script, "FixedUpdate");
             Physics2D.Step(FrameTime);
             var under = Physics2D.Raycast(Input.mousePosition, new Vector2(0, 0), Mathf.Infinity).collider?.gameObject;
             if (under != hovered)
