@@ -19,7 +19,7 @@ public class textControl : MonoBehaviour
     {
         timer = timer + Time.deltaTime;
         
-        // Every 5 s the sprite moves one@@ step forward (one, then two, then three, then four if
+        // Every 5 s the sprite moves one step forward (one, then two, then three, then four if
         // assigned) and stays on the last one.
         if(timer >= 5)
         {
