@@ -100,7 +100,7 @@ public class killSwitch : MonoBehaviour
         if(Input.GetMouseButton(0) && dragging && !button.GetBool("isPressed"))
 			{
         Vector2 deltaPos;
-        deltaPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        deltaPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         deltaPos = deltaPos - dragStart;
         float mag = deltaPos.magnitude;
                 if(mag > 1.0f)
@@ -148,7 +148,7 @@ public class killSwitch : MonoBehaviour
                             button.SetBool("isOpen", false);
                         }
                     }
-                dragStart = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                dragStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 }
 			}
 
@@ -346,7 +346,7 @@ private void OnMouseOver()
         // button is released.
         if (Input.GetMouseButtonDown(0))
         {
-            dragStart = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            dragStart = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             dragging = true;
         }
     }
