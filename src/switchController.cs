@@ -70,7 +70,7 @@ public class switchController : MonoBehaviour
         // GetMouseButtonDown is polled once a frame, after Update has read openLevels.
         if (Input.GetMouseButtonDown(0))
         {
-            Ray clickedPoint = (Camera.main.ScreenPointToRay(Input.mousePosition));
+            Ray clickedPoint = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit2D hit = Physics2D.Raycast(clickedPoint.origin, clickedPoint.direction, Mathf.Infinity);
 
             if (hit.collider != null)

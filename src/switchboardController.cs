@@ -37,7 +37,7 @@ public class switchboardController : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {      
-            Ray clickedPoint = (Camera.main.ScreenPointToRay(Input.mousePosition));
+            Ray clickedPoint = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit2D hit = Physics2D.Raycast(clickedPoint.origin, clickedPoint.direction, Mathf.Infinity);
 
             if (hit.collider != null)
